@@ -5,6 +5,11 @@ public class AdsControler : MonoBehaviour {
 	public static string _idBannerFull = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID"; 
 	public static string _idBannerTop = "YOUR_ADMOB_BANNER_UNIT_ID";
 
+	void Start(){
+		Init();
+		BanerTop();
+	}
+
 	public static void Init(){
 		AdMobAndroid.init (_idBannerTop);
 

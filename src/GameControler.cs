@@ -127,6 +127,8 @@ public class GameControler : MonoBehaviour
         _Tutorial.SetActive(false);
 		_Score = 0;
 		_lbScore.text = "Score: 0";
+        _Coin = 0;
+        _lbCoin.text = "0";
         Camera.main.transform.position = new Vector3(0, Camera.main.transform.position.y, Camera.main.transform.position.z);
         MapManager mapManager = (MapManager)FindObjectOfType(typeof(MapManager));
         mapManager.InitMapStartGame();
