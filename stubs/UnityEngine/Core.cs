@@ -33,6 +33,7 @@ namespace UnityEngine
 			return copy;
 		}
 
+		// Removes a game object and its children from the scene at once, not at the end of the frame.
 		public static void Destroy(Object obj)
 		{
 			if (obj is GameObject gameObject)
