@@ -194,9 +194,8 @@ namespace UnityEngine
 		// Moves in local space: the step follows the object's z rotation.
 		public void Translate(Vector3 translation)
 		{
-			double a = eulerAngles.z * System.Math.PI / 180;
-			float cos = (float)System.Math.Cos(a), sin = (float)System.Math.Sin(a);
-			position += new Vector3(translation.x * cos - translation.y * sin, translation.x * sin + translation.y * cos, translation.z);
+			Turn(ref translation.x, ref translation.y, eulerAngles.z);
+			position += translation;
 		}
 
 		// Turns this object and its children about point, around the x, y or z axis.
