@@ -178,7 +178,7 @@ public static class Scene
 	static T Art<T>(string name) where T : UnityEngine.Object, new() => new T { name = name };
 
 	public static GameObject Find(string nameOrTag) =>
-		Engine.scene.First(g => g.activeInHierarchy && (g.name == nameOrTag || g.tag == nameOrTag));
+		Engine.active.First(g => g.name == nameOrTag || g.tag == nameOrTag);
 
 	// Carries out one command line and returns what it prints.
 	public static string Run(string line)
@@ -238,7 +238,7 @@ public static class Scene
 	static string Show()
 	{
 		StringBuilder screen = new StringBuilder();
-		foreach (GameObject g in Engine.scene.Where(g => g.activeInHierarchy))
+		foreach (GameObject g in Engine.active)
 		{
 			List<string> shown = new List<string>();
 			foreach (Component c in g.components)

@@ -51,7 +51,7 @@ namespace UnityEngine
 		{
 			RaycastHit2D hit = new RaycastHit2D();
 			float smallest = float.MaxValue;
-			foreach (BoxCollider2D box in Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider2D>()))
+			foreach (BoxCollider2D box in Engine.active.SelectMany(g => g.components.OfType<BoxCollider2D>()))
 			{
 				Transform t = box.transform;
 				float width = box.size.x * t.localScale.x, height = box.size.y * t.localScale.y;

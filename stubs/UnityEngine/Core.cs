@@ -41,7 +41,7 @@ namespace UnityEngine
 		}
 
 		public static Object FindObjectOfType(System.Type type) =>
-			Engine.scene.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+			Engine.active.SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 	}
 
@@ -75,7 +75,7 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : Component => Hierarchy().SelectMany(g => g.components.OfType<T>()).ToArray();
 
 		public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.scene.Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
+		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.active.Where(g => g.tag == tag).ToArray();
 
 		// Calls the named method, as a message, on each script of this object that has it.
 		public void SendMessage(string methodName, object value)
@@ -239,6 +239,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static readonly List<GameObject> scene = new List<GameObject>();
+		public static IEnumerable<GameObject> active => scene.Where(g => g.activeInHierarchy);
 		static readonly List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
 		static double time;
 
