@@ -14,7 +14,7 @@ public class AniEvent : MonoBehaviour
 	bool _StartTuto;
 	int _score=0;
 	void Start () {
-	
+	StartGame();
 	}
 	
 	
@@ -23,7 +23,6 @@ public class AniEvent : MonoBehaviour
 	/// rate.
 	/// </summary>
 	void Update () {
-	StartGame();
 	if(_StartTuto){
 	_score++;
 	lbScore.text="Score: "+_score;
@@ -47,10 +46,11 @@ public class AniEvent : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Resets the demo score and puts the start panel back in place of the tutorial.
+	/// Stops and resets the demo score and puts the start panel back in place of the tutorial.
 	/// </summary>
 	public void HideTuto(){
 		_score=0;
+		_StartTuto=false;
 		Animator ani = gameObject.GetComponent<Animator>();
 		ani.SetBool("StartTuto",false);
 		_PanelStartGame.SetActive(true);

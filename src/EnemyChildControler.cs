@@ -13,7 +13,7 @@ public class EnemyChildControler : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(Collider2D other) {
 		if(other.gameObject.tag == "Ground"){
-			gameObject.GetComponentInParent<Transform>().gameObject.AddComponent<BoxCollider2D>();
+			transform.parent.gameObject.AddComponent<BoxCollider2D>();
 		}
 	}
 }

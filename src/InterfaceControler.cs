@@ -13,8 +13,8 @@ public class InterfaceControler : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _screenWidth = Screen.height;
-        _screenHeight = Screen.width;
+        _screenWidth = Screen.width;
+        _screenHeight = Screen.height;
         DrawPannel();
         DrawImage();
         DrawButton();
@@ -23,7 +23,7 @@ public class InterfaceControler : MonoBehaviour
     private Vector2 ConvertUI(Vector2 vec)
     {
 
-        Vector2 res = new Vector2(_screenWidth * vec.x / 768.0f, _screenHeight * vec.y / 1280.0f);
+        Vector2 res = new Vector2(_screenWidth * vec.x / 1280.0f, _screenHeight * vec.y / 768.0f);
         return res;
     }
 

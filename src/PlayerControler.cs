@@ -50,9 +50,7 @@ public class PlayerControler : MonoBehaviour
 			Die();
 	}
 	void Move(){
-		// Translate works in local space, so once Rotate has turned the transform, each step
-		// follows the rotated right axis.
-		transform.Translate(Vector3.right*_Speed);
+		transform.Translate(Vector3.right*_Speed, Space.World);
 	}
 	
 	

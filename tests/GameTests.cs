@@ -71,14 +71,14 @@ public class GameTests
 	}
 
 	[Fact]
-	public void PlayerRunsAlongItsRotatedAxisAndSpins()
+	public void PlayerRunsRightWhileItSpins()
 	{
 		Play();
-		Run("frames 1", "click GameControler.Rotate", "frames 2");
+		Run("frames 1", "click GameControler.Rotate", "frames 20");
 		Transform player = Player.transform;
-		Assert.Equal(10, player.eulerAngles.z, 3);
-		Assert.Equal(0.4f, player.position.x, 2);
-		Assert.Equal(-2 + 0.1 * System.Math.Sin(5 * System.Math.PI / 180), player.position.y, 4);
+		Assert.Equal(100, player.eulerAngles.z, 3);
+		Assert.Equal(2.2f, player.position.x, 3);
+		Assert.Equal(-2, player.position.y, 4);
 	}
 
 	[Fact]
@@ -296,7 +296,8 @@ public class GameTests
 		Run("enter Enemy Player");
 		Assert.Equal(0.5f, Scene.Find("Enemy").GetComponent<Rigidbody2D>().gravityScale);
 		Run("enter EnemyChild Ground");
-		Assert.NotNull(Scene.Find("EnemyChild").GetComponent<BoxCollider2D>());
+		Assert.Null(Scene.Find("EnemyChild").GetComponent<BoxCollider2D>());
+		Assert.Equal(2, Scene.Find("Enemy").GetComponentsInChildren<BoxCollider2D>().Length);
 		Run("enter Ground ObstructFall", "exit CleanUp ObssFall", "exit CleanUp Enemy");
 		Assert.Equal(new[] { 1, 1, 1 }, new[] { "Ground", "ObssFall", "Enemy" }.Select(t => GameObject.FindGameObjectsWithTag(t).Length));
 		Run("frames 50");
@@ -321,14 +322,14 @@ public class GameTests
 	public void LayoutFitsTheScreen()
 	{
 		Screen.width = 1920;
-		Screen.height = 1152;
+		Screen.height = 1080;
 		Run("frames 1");
 		InterfaceControler layout = Get<InterfaceControler>();
-		Assert.Equal("(1035, 213)", layout._ListRectTransform[0].sizeDelta.ToString());
-		Assert.Equal("(0, 120)", layout._ListRectTransform[0].anchoredPosition.ToString());
-		Assert.All(layout._listTextScore, t => Assert.Equal(96, t.fontSize));
+		Assert.Equal("(1035, 199.69)", layout._ListRectTransform[0].sizeDelta.ToString());
+		Assert.Equal("(0, 112.5)", layout._ListRectTransform[0].anchoredPosition.ToString());
+		Assert.All(layout._listTextScore, t => Assert.Equal(54, t.fontSize));
 		layout.ResizeSpriteToScreen(Scene.Find("Background0"));
-		Assert.Equal("(16.67, 10, 1)", Scene.Find("Background0").transform.localScale.ToString());
+		Assert.Equal("(17.78, 10, 1)", Scene.Find("Background0").transform.localScale.ToString());
 	}
 
 	[Fact]

@@ -191,10 +191,11 @@ namespace UnityEngine
 			}
 		}
 
-		// Moves in local space: the step follows the object's z rotation.
-		public void Translate(Vector3 translation)
+		// Moves in local space, where the step follows the object's z rotation, or in world space.
+		public void Translate(Vector3 translation, Space relativeTo = Space.Self)
 		{
-			Turn(ref translation.x, ref translation.y, eulerAngles.z);
+			if (relativeTo == Space.Self)
+				Turn(ref translation.x, ref translation.y, eulerAngles.z);
 			position += translation;
 		}
 
@@ -309,6 +310,8 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape = 27 }
+
+	public enum Space { World, Self }
 
 	// The start sets the input of the next frame: keys and mouse buttons pressed, and where.
 	public static class Input
