@@ -71,7 +71,6 @@ namespace UnityEngine
 			return component;
 		}
 		public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
-		public T GetComponentInParent<T>() where T : Component => GetComponent<T>() ?? transform.parent?.gameObject.GetComponentInParent<T>();
 		public T[] GetComponentsInChildren<T>() where T : Component => Hierarchy().SelectMany(g => g.components.OfType<T>()).ToArray();
 
 		public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
