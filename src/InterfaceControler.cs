@@ -15,10 +15,10 @@ public class InterfaceControler : MonoBehaviour
     {
         _screenWidth = Screen.width;
         _screenHeight = Screen.height;
-        DrawPannel();
+        DrawPanel();
         DrawImage();
         DrawButton();
-        DawText();
+        DrawText();
     }
     private Vector2 ConvertUI(Vector2 vec)
     {
@@ -105,7 +105,7 @@ public class InterfaceControler : MonoBehaviour
 
         _ListRectTransform[11].anchoredPosition = ConvertUI(new Vector2(-340, 120));
     }
-    void DrawPannel()
+    void DrawPanel()
     {
         _ListRectTransform[12].sizeDelta = ConvertUI(new Vector2(400, 450));
     }
@@ -131,7 +131,7 @@ public class InterfaceControler : MonoBehaviour
             obj.transform.localScale.z);
     }
 
-    private void DawText()
+    private void DrawText()
     {
         float scaleTime = _screenHeight / 600.0f;
         _listTextScore[0].fontSize = (int)(_listTextScore[0].fontSize * scaleTime);

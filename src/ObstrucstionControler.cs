@@ -12,9 +12,9 @@ public class ObstrucstionControler : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        RotationTuringCenter();
+        RotationTurningCenter();
     }
-    void RotationTuringCenter()
+    void RotationTurningCenter()
     {
 		transform.RotateAround(gameObject.transform.position, Vector3.forward, Time.deltaTime * _Speed);
     }

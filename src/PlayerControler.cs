@@ -62,7 +62,7 @@ public class PlayerControler : MonoBehaviour
 		// The force is applied 0.2 units left of the transform position rather than at it, so it
 		// can also give the body a spin.
 		rig.AddForceAtPosition(Vector2.up*_PowerJump,new Vector2(transform.position.x-0.2f,transform.position.y));		
-		GameObject particle=FinObjectChildByName(gameObject,"partilcle");
+		GameObject particle=FindObjectChildByName(gameObject,"partilcle");
 		particle.GetComponent<ParticleSystem>().emissionRate=200;
 		_isJump=false;
 		StartCoroutine(HideParticle());
@@ -70,7 +70,7 @@ public class PlayerControler : MonoBehaviour
 	
 	IEnumerator HideParticle(){
 		yield return new WaitForSeconds(0.4f);
-		GameObject particle=FinObjectChildByName(gameObject,"partilcle");
+		GameObject particle=FindObjectChildByName(gameObject,"partilcle");
 		particle.GetComponent<ParticleSystem>().emissionRate=0;
 	}
 	void OnCollisionEnter2D(Collision2D other){
@@ -93,13 +93,13 @@ public class PlayerControler : MonoBehaviour
 	
 	void OnTriggerExit2D(Collider2D other){
 		if(other.name=="Destroy"){
-			MapManager mapMananer = FindObjectOfType<MapManager>();
-			mapMananer.DestroyMap();
+			MapManager mapManager = FindObjectOfType<MapManager>();
+			mapManager.DestroyMap();
 			Destroy(other.gameObject);
 		}
 		if(other.name=="Init"){
-			MapManager mapMananer = FindObjectOfType<MapManager>();
-			mapMananer.InitMap(other.gameObject);
+			MapManager mapManager = FindObjectOfType<MapManager>();
+			mapManager.InitMap(other.gameObject);
 			Destroy(other.gameObject);
 		}
 		if(other.gameObject.tag=="Coin"){			
@@ -143,7 +143,7 @@ public class PlayerControler : MonoBehaviour
 	}
 	
 	
-	GameObject FinObjectChildByName(GameObject objParent,string nameChild){		
+	GameObject FindObjectChildByName(GameObject objParent,string nameChild){		
 		Transform[] listTransform  = objParent.GetComponentsInChildren<Transform>();
 		for(int i=0;i<listTransform.Length;i++){
 			if(listTransform[i].name==nameChild){
@@ -162,7 +162,7 @@ public class PlayerControler : MonoBehaviour
 	}
 	
 	public void Defence(){
-		GameObject particle=FinObjectChildByName(gameObject,"partilcleDefence1");
+		GameObject particle=FindObjectChildByName(gameObject,"partilcleDefence1");
 		particle.GetComponent<ParticleSystem>().emissionRate=5000;
 		_IsDefence=true;
 		StartCoroutine(ChangeStateDefence());		
@@ -172,16 +172,16 @@ public class PlayerControler : MonoBehaviour
 		// The shield lasts _TimeDefence seconds in total, with the first particle for 70% and the
 		// second for 30%; for example, 7 gives 4.9 s then 2.1 s.
 		yield 	return new WaitForSeconds(_TimeDefence*70/100);
-		GameObject particle1=FinObjectChildByName(gameObject,"partilcleDefence1");
+		GameObject particle1=FindObjectChildByName(gameObject,"partilcleDefence1");
 		particle1.GetComponent<ParticleSystem>().emissionRate=0;
-		GameObject particle2=FinObjectChildByName(gameObject,"partilcleDefence2");
+		GameObject particle2=FindObjectChildByName(gameObject,"partilcleDefence2");
 		particle2.GetComponent<ParticleSystem>().emissionRate=5000;
 		StartCoroutine(DefenceOff());		
 	}
 	
 	IEnumerator DefenceOff(){
 		yield 	return new WaitForSeconds(_TimeDefence*30/100);
-		GameObject particle=FinObjectChildByName(gameObject,"partilcleDefence2");
+		GameObject particle=FindObjectChildByName(gameObject,"partilcleDefence2");
 		particle.GetComponent<ParticleSystem>().emissionRate=0;
 		_IsDefence=false;
 	}
