@@ -233,10 +233,10 @@ public class GameControler : MonoBehaviour
     }
     public void LoadEnergy()
     {
-        string saveEnergy = ReadWriteFileText.GetStringFromPrefab(Data.linkDefence);
-        if (saveEnergy != string.Empty)
+        string saveDefence = ReadWriteFileText.GetStringFromPrefab(Data.linkDefence);
+        if (saveDefence != string.Empty)
         {
-            _DefenceNum = int.Parse(saveEnergy);
+            _DefenceNum = int.Parse(saveDefence);
         }
 
         string saveArise = ReadWriteFileText.GetStringFromPrefab(Data.linkArise);

@@ -133,28 +133,28 @@ public class InterfaceControler : MonoBehaviour
 
     private void DrawText()
     {
-        float scaleTime = _screenHeight / 600.0f;
-        _listTextScore[0].fontSize = (int)(_listTextScore[0].fontSize * scaleTime);
-        _listTextScore[1].fontSize = (int)(_listTextScore[1].fontSize * scaleTime);
-        _listTextScore[2].fontSize = (int)(_listTextScore[2].fontSize * scaleTime);
-        _listTextScore[3].fontSize = (int)(_listTextScore[3].fontSize * scaleTime);
-        _listTextScore[4].fontSize = (int)(_listTextScore[4].fontSize * scaleTime);
-        _listTextScore[5].fontSize = (int)(_listTextScore[5].fontSize * scaleTime);
-        _listTextScore[6].fontSize = (int)(_listTextScore[6].fontSize * scaleTime);
-        _listTextScore[7].fontSize = (int)(_listTextScore[7].fontSize * scaleTime);
-        _listTextScore[8].fontSize = (int)(_listTextScore[8].fontSize * scaleTime);
-        _listTextScore[9].fontSize = (int)(_listTextScore[9].fontSize * scaleTime);
-        _listTextScore[10].fontSize = (int)(_listTextScore[10].fontSize * scaleTime);
-        _listTextScore[11].fontSize = (int)(_listTextScore[11].fontSize * scaleTime);
-        _listTextScore[12].fontSize = (int)(_listTextScore[12].fontSize * scaleTime);
-        _listTextScore[13].fontSize = (int)(_listTextScore[13].fontSize * scaleTime);
-        _listTextScore[14].fontSize = (int)(_listTextScore[14].fontSize * scaleTime);
-        _listTextScore[15].fontSize = (int)(_listTextScore[15].fontSize * scaleTime);
-        _listTextScore[16].fontSize = (int)(_listTextScore[16].fontSize * scaleTime);
-        _listTextScore[17].fontSize = (int)(_listTextScore[17].fontSize * scaleTime);
-        _listTextScore[18].fontSize = (int)(_listTextScore[18].fontSize * scaleTime);
-        _listTextScore[19].fontSize = (int)(_listTextScore[19].fontSize * scaleTime);
-        _listTextScore[20].fontSize = (int)(_listTextScore[20].fontSize * scaleTime);
-        _listTextScore[21].fontSize = (int)(_listTextScore[21].fontSize * scaleTime);
+        float fontScale = _screenHeight / 600.0f;
+        _listTextScore[0].fontSize = (int)(_listTextScore[0].fontSize * fontScale);
+        _listTextScore[1].fontSize = (int)(_listTextScore[1].fontSize * fontScale);
+        _listTextScore[2].fontSize = (int)(_listTextScore[2].fontSize * fontScale);
+        _listTextScore[3].fontSize = (int)(_listTextScore[3].fontSize * fontScale);
+        _listTextScore[4].fontSize = (int)(_listTextScore[4].fontSize * fontScale);
+        _listTextScore[5].fontSize = (int)(_listTextScore[5].fontSize * fontScale);
+        _listTextScore[6].fontSize = (int)(_listTextScore[6].fontSize * fontScale);
+        _listTextScore[7].fontSize = (int)(_listTextScore[7].fontSize * fontScale);
+        _listTextScore[8].fontSize = (int)(_listTextScore[8].fontSize * fontScale);
+        _listTextScore[9].fontSize = (int)(_listTextScore[9].fontSize * fontScale);
+        _listTextScore[10].fontSize = (int)(_listTextScore[10].fontSize * fontScale);
+        _listTextScore[11].fontSize = (int)(_listTextScore[11].fontSize * fontScale);
+        _listTextScore[12].fontSize = (int)(_listTextScore[12].fontSize * fontScale);
+        _listTextScore[13].fontSize = (int)(_listTextScore[13].fontSize * fontScale);
+        _listTextScore[14].fontSize = (int)(_listTextScore[14].fontSize * fontScale);
+        _listTextScore[15].fontSize = (int)(_listTextScore[15].fontSize * fontScale);
+        _listTextScore[16].fontSize = (int)(_listTextScore[16].fontSize * fontScale);
+        _listTextScore[17].fontSize = (int)(_listTextScore[17].fontSize * fontScale);
+        _listTextScore[18].fontSize = (int)(_listTextScore[18].fontSize * fontScale);
+        _listTextScore[19].fontSize = (int)(_listTextScore[19].fontSize * fontScale);
+        _listTextScore[20].fontSize = (int)(_listTextScore[20].fontSize * fontScale);
+        _listTextScore[21].fontSize = (int)(_listTextScore[21].fontSize * fontScale);
 	}
 }

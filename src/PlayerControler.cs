@@ -25,7 +25,7 @@ public class PlayerControler : MonoBehaviour
 	/// Cleared by Jump and set again only on touching Ground or GroundAbove, so each landing allows
 	/// one jump.
 	/// </summary>
-	private bool _isJump=true;
+	private bool _canJump=true;
 	
 	public bool _IsDefence;
 	public float _TimeDefence=7;
@@ -55,7 +55,7 @@ public class PlayerControler : MonoBehaviour
 	
 	
 	public void Jump(){
-		if(!_isJump)
+		if(!_canJump)
 			return;
 		Rigidbody2D rig=rigidbody2D;
 		rig.Sleep();
@@ -64,7 +64,7 @@ public class PlayerControler : MonoBehaviour
 		rig.AddForceAtPosition(Vector2.up*_PowerJump,new Vector2(transform.position.x-0.2f,transform.position.y));		
 		GameObject particle=FindObjectChildByName(gameObject,"partilcle");
 		particle.GetComponent<ParticleSystem>().emissionRate=200;
-		_isJump=false;
+		_canJump=false;
 		StartCoroutine(HideParticle());
 	}
 	
@@ -87,7 +87,7 @@ public class PlayerControler : MonoBehaviour
 		// This runs after the shield branch, so a GroundAbove contact still re-arms the jump even
 		// when that same object was just destroyed.
 		if(other.gameObject.tag=="Ground"||other.gameObject.tag=="GroundAbove"){
-			_isJump=true; 
+			_canJump=true; 
 		}
 	}
 	
