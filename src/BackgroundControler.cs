@@ -11,7 +11,7 @@ public class BackgroundControler : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		numBGPanels = 3;
-		float widthOfBGObject = ((BoxCollider2D) collider2D).size.x * transform.transform.localScale.x;
+		float widthOfBGObject = ((BoxCollider2D) collider2D).size.x * transform.localScale.x;
 		Vector3 pos = new Vector3 (_Index * widthOfBGObject,0,0);
 		transform.position = pos;
         _GameControler = (GameControler)FindObjectOfType(typeof(GameControler));
@@ -28,7 +28,7 @@ public class BackgroundControler : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D collider) {  
 		if(collider.name == "BGLooper"){
-			float widthOfBGObject = ((BoxCollider2D) collider2D).size.x * transform.transform.localScale.x;
+			float widthOfBGObject = ((BoxCollider2D) collider2D).size.x * transform.localScale.x;
 			Vector3 pos = transform.position;
 			pos.x += widthOfBGObject * numBGPanels;
 			transform.position = pos;

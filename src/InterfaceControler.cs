@@ -23,8 +23,7 @@ public class InterfaceControler : MonoBehaviour
     private Vector2 ConvertUI(Vector2 vec)
     {
 
-        Vector2 res = new Vector2(_screenWidth * vec.x / 1280.0f, _screenHeight * vec.y / 768.0f);
-        return res;
+        return new Vector2(_screenWidth * vec.x / 1280.0f, _screenHeight * vec.y / 768.0f);
     }
 
     void DrawGameObject()

@@ -24,11 +24,11 @@ public class MapManager : MonoBehaviour
 	
 	public void InitMap(GameObject gameObj){
 		int indexMap=Random.Range(0,_Map.Length);
-		Transform parent1=gameObj.transform.parent.GetComponent<Transform>();
+		Transform parent=gameObj.transform.parent;
 		
-		Transform parent2=parent1.gameObject.transform.parent.GetComponent<Transform>();
+		Transform grandparent=parent.parent;
 		
-		Vector3 v=parent2.gameObject.transform.position;
+		Vector3 v=grandparent.position;
 		// The 0.01 taken off the width makes sections overlap slightly.
 		v.x+=_Map[indexMap].GetComponent<BoxCollider2D>().size.x-0.01f;
 		Instantiate(_Map[indexMap],v,Quaternion.identity);
