@@ -5,8 +5,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of the game, each on a fresh scene of the example with empty saved values, then the
-// rules and branches that the jobs rest on.
+// One test for each thing the game does, each on a fresh scene of the example with empty saved
+// values, then the rules and branches that those rest on.
 public class GameTests
 {
 	public GameTests() => Scene.Build();
